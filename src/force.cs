@@ -6,13 +6,13 @@ using UnityEngine;
 public class force : MonoBehaviour
 {
     public int f;
-    int loopbreak;
+    static int loopbreak;
 
     void OnCollisionEnter2D(Collision2D collision)
     {
         
         // Every tenth hit on the bottom bumpers gives no push, which breaks an endless bounce
-        // loop. A flipper hit restarts the count.
+        // loop. The count is shared by all force objects, so a flipper hit restarts it.
         if (gameObject.name == "bottomBumpers")
         {
             loopbreak++;

@@ -145,9 +145,9 @@ public class gameSystem : MonoBehaviour
     {
         // Integer division already floors: 2,345,678 / 1,000,000 gives 2.
         double ms = Math.Floor((double)(score / 1000000));
-        // One extra ball per million. Only equality is checked, so if the score skips past a level
-        // in one step, oldMs stops there and no further extra balls are given.
-        if (oldMs == ms && extra == true )
+        // One extra ball for each million passed, one a frame, also when the score skips past a
+        // level in one step.
+        if (oldMs <= ms && extra == true )
         {
             extra = false;
             ballCount = ballCount + 1;
