@@ -124,7 +124,7 @@ public static class Program
         var text = new StringWriter();
         void Line(string name, object value) => text.WriteLine($"{name}: {value}");
         string OnOff(bool on) => on ? "on" : "off";
-        string Lights(string name, int count) => string.Join(" ", Enumerable.Range(1, count).Select(i => OnOff(GameObject.Find(name + i).GetComponent<starToggle>().curState)));
+        starToggle[] Lights(string name, int count) => Enumerable.Range(1, count).Select(i => GameObject.Find(name + i).GetComponent<starToggle>()).ToArray();
         Line("scene", SceneManager.GetActiveScene().name);
         var menu = Object.FindObjectOfType<systemScript>();
         if (menu != null)
@@ -156,8 +156,10 @@ public static class Program
         Line("multiplier", game.multiplier);
         Line("multiplier image", Array.FindIndex(game.multiImages, image => image.GetComponent<Animator>().GetBool("state")));
         Line("multiball", game.multiball);
-        Line("stars", Lights("star", 4));
-        Line("launch lights", Lights("launchLight", 3));
+        Line("stars", string.Join(" ", Lights("star", 4).Select(star => OnOff(star.curState))));
+        // A launch light is lit when hit; unlit, its animator shows state 0 (on) or 2 (off).
+        Line("launch lights", string.Join(" ", Lights("launchLight", 3).Select(light =>
+            light.curState ? "lit" : OnOff(light.animator.GetInteger("state") == 0))));
         Line("launch sensors", OnOff(GameObject.Find("launchSensor1").GetComponent<Rigidbody2D>().simulated));
         Line("flippers", $"left {OnOff(GameObject.Find("lFlipper").GetComponent<HingeJoint2D>().useMotor)} right {OnOff(GameObject.Find("rFlipper").GetComponent<HingeJoint2D>().useMotor)}");
         Line("holes lit", $"left {OnOff(game.lTrigger)} right {OnOff(game.rTrigger)}");

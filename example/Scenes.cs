@@ -61,7 +61,11 @@ public static class Scenes
         var lights = new GameObject[3];
         var sensors = new GameObject[3];
         for (int i = 0; i < 4; i++) stars[i] = Light("star" + (i + 1), i - 1.5f, 0.5f);
-        for (int i = 0; i < 3; i++) lights[i] = Light("launchLight" + (i + 1), i - 1, 2.5f);
+        for (int i = 0; i < 3; i++)
+        {
+            lights[i] = Light("launchLight" + (i + 1), i - 1, 2.5f);
+            lights[i].GetComponent<Animator>().SetInteger("state", 2);
+        }
         var governor = Add<starGoverner>("starGoverner");
         governor.star1 = stars[0];
         governor.star2 = stars[1];
@@ -82,12 +86,11 @@ public static class Scenes
         {
             sensors[i] = StarTrigger("launchSensor" + (i + 1), lights[i], stars, sensors, lights).gameObject;
             sensors[i].AddComponent<Rigidbody2D>().simulated = false;
-            sensors[i].AddComponent<Animator>();
         }
         var tree = Add<anmXMasTree>("lL3off");
-        tree.animator1 = sensors[0].GetComponent<Animator>();
-        tree.animator2 = sensors[1].GetComponent<Animator>();
-        tree.animator3 = sensors[2].GetComponent<Animator>();
+        tree.animator1 = lights[0].GetComponent<Animator>();
+        tree.animator2 = lights[1].GetComponent<Animator>();
+        tree.animator3 = lights[2].GetComponent<Animator>();
 
         var blackHole = Make("blackHole", 0, 1.5f);
         blackHole.AddComponent<Collider2D>();

@@ -20,6 +20,7 @@ public abstract class GameTest : IDisposable
     {
         Console.SetOut(output);
         PlayerPrefs.DeleteAll();
+        foreach (var key in Enum.GetValues<KeyCode>()) Input.Release(key);
         Program.Boot();
     }
 
