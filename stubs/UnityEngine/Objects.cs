@@ -145,8 +145,7 @@ namespace UnityEngine
             StartNew();
         }
 
-        static List<MonoBehaviour> Live() =>
-            SceneManager.objects.Where(o => o.activeSelf).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(s => s.enabled).ToList();
+        static List<MonoBehaviour> Live() => Object.FindObjectsOfType<MonoBehaviour>().Where(s => s.enabled).ToList();
 
         static void StartNew()
         {
