@@ -49,7 +49,7 @@ public class Ball : MonoBehaviour
     {
         // cheat key combination
         if ((Input.GetKey(KeyCode.LeftControl) || Input.GetKey(KeyCode.RightControl)) && 
-            Input.GetKeyDown(KeyCode.C) && Input.GetKeyDown(KeyCode.X))
+            (Input.GetKeyDown(KeyCode.C) && Input.GetKey(KeyCode.X) || Input.GetKey(KeyCode.C) && Input.GetKeyDown(KeyCode.X)))
         {
             // turning on the cheat mode
             if (!cheat)

@@ -10,7 +10,7 @@ public class starTrigger : MonoBehaviour
     public GameObject[] SLight = new GameObject[4];
     public GameObject[] LSen = new GameObject[3];
     public GameObject litUp;
-    public bool isLaunch;
+    public static bool isLaunch;
     gameSystem gameSystemScript;
     public GameObject[] LLight;
     GameObject launch321;
@@ -18,6 +18,8 @@ public class starTrigger : MonoBehaviour
     void Start()
     {
         gameSystemScript = FindObjectOfType<gameSystem>();
+        // The launch flag is shared by all star triggers and outlives a scene load.
+        isLaunch = false;
         launch321 = GameObject.Find("lL3off");
     }
 

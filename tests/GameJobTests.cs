@@ -88,6 +88,8 @@ public class GameJobTests : GameTest
         Shows("launch lights: lit lit on");
         Play("hit launchSensor3");
         Shows("stars: off off off off", "launch lights: off off off", "launch sensors: off", "multiplier: 1", "multiplier image: 1");
+        Play("hit starTrigger4", "hit starTrigger4");
+        Shows("stars: off off off off");
     }
 
     [Fact]
