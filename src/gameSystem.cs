@@ -30,7 +30,7 @@ public class gameSystem : MonoBehaviour
     /// <summary>
     /// The next million-point level that awards a ball, starting at 1.
     /// </summary>
-    double oldMs = 1;
+    double nextMillion = 1;
     bool extra = true;
     bool endGame = true;
     public Animator animator;   
@@ -144,10 +144,10 @@ public class gameSystem : MonoBehaviour
     public void FixedUpdate()
     {
         // Integer division already floors: 2,345,678 / 1,000,000 gives 2.
-        double ms = Math.Floor((double)(score / 1000000));
+        double millions = Math.Floor((double)(score / 1000000));
         // One extra ball for each million passed, one a frame, also when the score skips past a
         // level in one step.
-        if (oldMs <= ms && extra == true )
+        if (nextMillion <= millions && extra == true )
         {
             extra = false;
             ballCount = ballCount + 1;
@@ -174,7 +174,7 @@ public class gameSystem : MonoBehaviour
                 default:
                     break;
             }
-            oldMs += 1;
+            nextMillion += 1;
             extra = true;
         }
     }
@@ -213,11 +213,11 @@ public class gameSystem : MonoBehaviour
     /// <summary>
     /// Turns on only the image at that index; an index outside the array turns them all off.
     /// </summary>
-    public void multiSwitcher(int integer)
+    public void multiSwitcher(int index)
     {
         for(int i = 0; i < multiImages.Length; i++)
         {
-            if (i == integer)
+            if (i == index)
             {
                 multiImages[i].GetComponent<Animator>().SetBool("state", true);
             }
