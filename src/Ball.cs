@@ -62,7 +62,7 @@ public class Ball : MonoBehaviour
             // turning off the cheat mode
             else
             {
-                gameObject.GetComponent<Ball>().cheat = false;
+                cheat = false;
                 gameObject.GetComponent<Rigidbody2D>().gravityScale = 1;
             }    
         }

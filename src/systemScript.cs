@@ -126,9 +126,6 @@ public class systemScript : MonoBehaviour
         rF.value = PlayerPrefs.GetInt("RFlipper");
         plunger.value = PlayerPrefs.GetInt("Plunger");
 
-        PlayerPrefs.GetInt("hiScore1").ToString();
-
-
         hiScore[0].text = PlayerPrefs.GetInt("hiScore1").ToString();
         hiScore[1].text = PlayerPrefs.GetInt("hiScore2").ToString();
         hiScore[2].text = PlayerPrefs.GetInt("hiScore3").ToString();
@@ -169,7 +166,7 @@ public class systemScript : MonoBehaviour
 
     public void setResolution()
     {
-        ddmRes = res.GetComponent<Dropdown>().value;
+        ddmRes = res.value;
 
         // Indices 0 to 2 match the dropdown's order; any other value leaves the resolution
         // unchanged. All options are windowed.
