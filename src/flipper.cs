@@ -73,7 +73,7 @@ public class flipper : MonoBehaviour {
     /// </summary>
     public KeyCode setButtons(int index, KeyCode[] codes)
     {
-        KeyCode value = new KeyCode();
+        KeyCode value = KeyCode.None;
         switch (index)
         {
             case 0:
